@@ -1,0 +1,45 @@
+using OfficeOpenXml;
+using System;
+using System.IO;
+
+namespace PRILEVIA.Excel
+{
+    /// <summary>
+    /// Excel file.
+    /// </summary>
+    public sealed class ExcelWorkbook : IDisposable
+    {
+        private readonly ExcelPackage _package;
+
+        static ExcelWorkbook()
+        {
+            // EPPlus requires a license context before any package is created.
+            ExcelPackage.LicenseContext = LicenseContext.Commercial;
+        }
+
+        public ExcelWorkbook(string filename)
+        {
+            // Only existing .xls files are converted; a missing file goes to EPPlus unchanged.
+            if (Path.GetExtension(filename).Equals(".xls", StringComparison.OrdinalIgnoreCase) && File.Exists(filename))
+            {
+                // The temp name gets .xlsx appended, so the empty file GetTempFileName creates is
+                // a separate file left in place.
+                var rfilename = Path.GetTempFileName() + ".xlsx";
+                ExcelHelper.SaveToXlsx(filename, rfilename);
+                filename = rfilename;
+            }
+
+            _package = new ExcelPackage(filename);
+        }
+
+        public IExcelSheet GetSheet(int index) => new ExcelSheet(_package.Workbook.Worksheets[index]);
+
+        public IExcelSheet AddSheet(string name) => new ExcelSheet(_package.Workbook.Worksheets.Add(name));
+
+        public int SheetCount => _package.Workbook.Worksheets.Count;
+
+        public void Save() => _package.Save();
+
+        public void Dispose() => _package.Dispose();
+    }
+}
