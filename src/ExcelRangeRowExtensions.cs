@@ -1,4 +1,3 @@
-using PRILEVIA.NetExtension;
 using OfficeOpenXml;
 using System;
 
