@@ -63,18 +63,10 @@ namespace PRILEVIA.Excel.Tests
         }
 
         [Fact]
-        public void OpensXlsxAndStartsNewWorkbookForMissingPath()
+        public void StartsNewWorkbookForMissingPath()
         {
-            using (var workbook = new ExcelWorkbook(MakeFile(new XSSFWorkbook(), "a.xlsx")))
-            {
-                Assert.Equal(2, workbook.SheetCount);
-                Assert.Equal("Other", workbook.GetSheet(1).Name);
-            }
-
-            using (var workbook = new ExcelWorkbook(Path.Combine(_folder, "missing.xlsx")))
-            {
-                Assert.Equal(0, workbook.SheetCount);
-            }
+            using var workbook = new ExcelWorkbook(Path.Combine(_folder, "missing.xlsx"));
+            Assert.Equal(0, workbook.SheetCount);
         }
 
         [Fact]
@@ -99,7 +91,7 @@ namespace PRILEVIA.Excel.Tests
         }
 
         [Fact]
-        public void ReadsTypedValuesAndOutlineLevelsOfXlsx()
+        public void OpensXlsxAndReadsTypedValuesAndOutlineLevels()
         {
             using var workbook = new ExcelWorkbook(MakeFile(new XSSFWorkbook(), "read.xlsx"));
             AssertMadeFile(workbook);
