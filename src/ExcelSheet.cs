@@ -22,8 +22,8 @@ namespace PRILEVIA.Excel
         public IExcelRow GetRow(int number) => new ExcelRow(_worksheet.Rows[number]);
 
         /// <summary>
-        /// Dimension is null on a sheet with no cells, so this throws for an empty sheet.
+        /// Dimension is null on a sheet with no cells, which has no rows.
         /// </summary>
-        public int RowCount => _worksheet.Dimension.End.Row;
+        public int RowCount => _worksheet.Dimension?.End.Row ?? 0;
     }
 }

@@ -11,6 +11,8 @@ namespace PRILEVIA.Excel
     {
         private readonly ExcelPackage _package;
 
+        private readonly string? _tempFileName;
+
         static ExcelWorkbook()
         {
             // EPPlus requires a license context before any package is created.
@@ -22,9 +24,10 @@ namespace PRILEVIA.Excel
             // Only existing .xls files are converted; a missing file goes to EPPlus unchanged.
             if (Path.GetExtension(filename).Equals(".xls", StringComparison.OrdinalIgnoreCase) && File.Exists(filename))
             {
-                // The temp name gets .xlsx appended, so the empty file GetTempFileName creates is
-                // a separate file left in place.
-                var rfilename = Path.GetTempFileName() + ".xlsx";
+                // The temp name gets .xlsx appended; the empty file GetTempFileName creates keeps the
+                // name taken until Dispose deletes both.
+                _tempFileName = Path.GetTempFileName();
+                var rfilename = _tempFileName + ".xlsx";
                 ExcelHelper.SaveToXlsx(filename, rfilename);
                 filename = rfilename;
             }
@@ -40,6 +43,14 @@ namespace PRILEVIA.Excel
 
         public void Save() => _package.Save();
 
-        public void Dispose() => _package.Dispose();
+        public void Dispose()
+        {
+            _package.Dispose();
+            if (_tempFileName != null)
+            {
+                File.Delete(_tempFileName + ".xlsx");
+                File.Delete(_tempFileName);
+            }
+        }
     }
 }

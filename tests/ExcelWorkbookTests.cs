@@ -3,6 +3,7 @@ using NPOI.SS.UserModel;
 using NPOI.XSSF.UserModel;
 using System;
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace PRILEVIA.Excel.Tests
@@ -67,6 +68,7 @@ namespace PRILEVIA.Excel.Tests
         {
             using var workbook = new ExcelWorkbook(Path.Combine(_folder, "missing.xlsx"));
             Assert.Equal(0, workbook.SheetCount);
+            Assert.Equal(0, workbook.AddSheet("Empty").RowCount);
         }
 
         [Fact]
@@ -114,8 +116,14 @@ namespace PRILEVIA.Excel.Tests
         [Fact]
         public void OpensXlsThroughConversion()
         {
-            using var workbook = new ExcelWorkbook(MakeFile(new HSSFWorkbook(), "legacy.xls"));
-            AssertMadeFile(workbook);
+            var path = MakeFile(new HSSFWorkbook(), "legacy.xls");
+            var tempFiles = Directory.GetFiles(Path.GetTempPath(), "tmp*");
+            using (var workbook = new ExcelWorkbook(path))
+            {
+                AssertMadeFile(workbook);
+            }
+
+            Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "tmp*").Except(tempFiles));
         }
 
         [Fact]
