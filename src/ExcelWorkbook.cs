@@ -27,9 +27,9 @@ namespace PRILEVIA.Excel
                 // The temp name gets .xlsx appended; the empty file GetTempFileName creates keeps the
                 // name taken until Dispose deletes both.
                 _tempFileName = Path.GetTempFileName();
-                var rfilename = _tempFileName + ".xlsx";
-                ExcelHelper.SaveToXlsx(filename, rfilename);
-                filename = rfilename;
+                var xlsxFileName = _tempFileName + ".xlsx";
+                ExcelHelper.SaveToXlsx(filename, xlsxFileName);
+                filename = xlsxFileName;
             }
 
             _package = new ExcelPackage(filename);
