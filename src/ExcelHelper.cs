@@ -22,7 +22,7 @@ namespace PRILEVIA.Excel
                 Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
 
             // Converts to the Open XML .xlsx format that EPPlus can read.
-            xlWb!.SaveAs(outputFileName, XlFileFormat.xlOpenXMLWorkbook, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
+            xlWb.SaveAs(outputFileName, XlFileFormat.xlOpenXMLWorkbook, Missing.Value, Missing.Value, Missing.Value, Missing.Value,
                 XlSaveAsAccessMode.xlNoChange, Missing.Value, Missing.Value, Missing.Value, Missing.Value, Missing.Value);
 
             xlWb.Close(Missing.Value, Missing.Value, Missing.Value);
