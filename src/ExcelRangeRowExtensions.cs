@@ -28,9 +28,7 @@ namespace PRILEVIA.Excel
 
             if (name.Length == 2)
             {
-                var a = (ExcelColNameToIndex(name[0]) + 1) * 26;
-                var b = ExcelColNameToIndex(name[1]);
-                return a + b;
+                return (ExcelColNameToIndex(name[0]) + 1) * 26 + ExcelColNameToIndex(name[1]);
             }
 
             throw new NotSupportedException();
